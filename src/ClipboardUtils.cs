@@ -10,7 +10,7 @@ namespace NCrypt
 
     public static bool CanPaste() {
       IDataObject iData = Clipboard.GetDataObject();
-      if (iData.GetDataPresent(DataFormats.Text) == true)
+      if (iData != null && iData.GetDataPresent(DataFormats.Text) == true)
         return true;
       else
         return false;

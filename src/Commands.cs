@@ -244,6 +244,7 @@ namespace NCrypt
 			{
 				string realname = parent.saveFileDialog.FileName;
 				SaveFile( realname );
+				currentFile = realname;
 				parent.statusBar.Panels[0].Text = "File saved.";
 				parent.statusBar.Panels[2].Text = realname;
 				// if the new directory is different from the one set in the registry
@@ -266,7 +267,7 @@ namespace NCrypt
 
 		public void EditCopy()
 		{
-			AxsUtils.Win32.ClipboardUtils.Copy(parent.txtEditor.SelectedText);
+			ClipboardUtils.Copy(parent.txtEditor.SelectedText);
 		}
 
 		public void EditPaste()
@@ -274,7 +275,7 @@ namespace NCrypt
 			Cursor oldCursor = parent.Cursor;
 			parent.Cursor = Cursors.WaitCursor;
 			UndoableCommand( true );
-			parent.txtEditor.SelectedText = AxsUtils.Win32.ClipboardUtils.Get();
+			parent.txtEditor.SelectedText = ClipboardUtils.Get();
 			parent.Cursor = oldCursor;
 		}
 
@@ -409,7 +410,7 @@ namespace NCrypt
 			}
 			else if( currentMethod == SupportedEncryptionAlgo.Polyalphabetic )
 			{
-				method = "Des";
+				method = "Polyalphabetic";
 			}
 			else if( currentMethod == SupportedEncryptionAlgo.TripleDes )
 			{
@@ -639,6 +640,8 @@ namespace NCrypt
 			this.parent.statusBar.Panels[1].Text = "Text";
 			this.parent.statusBar.Panels[4].Text = "";
 			this.parent.statusBar.Panels[2].Text = "";
+			this.currentFile = "";
+			this.parent.menuFileSave.Enabled = false;
 		}
 		
 		private void SaveFile( string filename )

@@ -15,6 +15,7 @@ namespace NCrypt
 		private bool matchCase;
 		private System.Windows.Forms.Button button2;
 		private bool wholeWord;
+		private bool findAgain;
 		/// <summary>
 		/// Required designer variable.
 		/// </summary>
@@ -45,6 +46,11 @@ namespace NCrypt
 		public bool WholeWord
 		{
 			get { return wholeWord; }
+		}
+
+		public bool FindAgain
+		{
+			get { return findAgain; }
 		}
 
 		/// <summary>
@@ -151,7 +157,8 @@ namespace NCrypt
 
 		private void button2_Click(object sender, System.EventArgs e)
 		{
-		
+			this.findAgain = true;
+			button1_Click( sender, e );
 		}
 	}
 }

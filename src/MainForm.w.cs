@@ -6,8 +6,6 @@ using System.Windows.Forms;
 
 using CSCryptoLib;
 
-using AxsUtils.Win32;
-
 namespace NCrypt
 {
 	/// <summary>
@@ -811,7 +809,6 @@ namespace NCrypt
 			this.txtEditor.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
 				| System.Windows.Forms.AnchorStyles.Left) 
 				| System.Windows.Forms.AnchorStyles.Right)));
-			this.txtEditor.AutoSize = true;
 			this.txtEditor.ContextMenu = this.popupEditMenu;
 			this.txtEditor.DetectUrls = false;
 			this.txtEditor.Font = new System.Drawing.Font("Courier New", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
@@ -1029,12 +1026,13 @@ namespace NCrypt
 					rtf = RichTextBoxFinds.MatchCase;
 				}
 				findWhat = f.What;
-				// The search starts at 0 every time. A hit selects the match, and Find Again
-				// continues from there.
-				if(txtEditor.Find(findWhat, 0, rtf) == -1) { // find from beginning
+				// The search starts at 0, unless the dialog's Find Again was pressed. A hit selects
+				// the match, and Find Again continues from there.
+				if(!f.FindAgain && txtEditor.Find(findWhat, 0, rtf) == -1) { // find from beginning
 					MessageBox.Show(this, "Can't find " + findWhat, Config.APPNAME, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
+			if(f.FindAgain) menuActionFindAgain_Click(sender, e);
 		}
 
 		private void menuActionFindAgain_Click(object sender, System.EventArgs e)
@@ -1205,7 +1203,7 @@ namespace NCrypt
 
 		private void menuHelpHelp_Click(object sender, System.EventArgs e)
 		{
-			Help.ShowHelp (this, Application.StartupPath + "\\help\\NCryptHelp.chm");
+			Help.ShowHelp (this, Path.Combine(Application.StartupPath, "help", "NCryptHelp.chm"));
 		}
 		
 		/// <summary>
@@ -1469,11 +1467,11 @@ namespace NCrypt
 		private void LoadIcons()
 		{
 			string resDir = Application.StartupPath;
-			string encIcon= resDir + "\\res\\crypt.ico";
-			string decIcon = resDir + "\\res\\decrypt.ico";	
-			string hashIcon = resDir + "\\res\\hash.ico";	
-			string verifyIcon = resDir + "\\res\\verify.ico";	
-			string appIcon = resDir + "\\res\\ncrypt.ico";	
+			string encIcon= Path.Combine(resDir, "res", "crypt.ico");
+			string decIcon = Path.Combine(resDir, "res", "decrypt.ico");	
+			string hashIcon = Path.Combine(resDir, "res", "hash.ico");	
+			string verifyIcon = Path.Combine(resDir, "res", "verify.ico");	
+			string appIcon = Path.Combine(resDir, "res", "ncrypt.ico");	
 
 			try {
 				// These images are added in this order to get indices 0 to 3: crypt, decrypt,
