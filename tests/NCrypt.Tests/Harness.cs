@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -53,28 +54,35 @@ public abstract class Harness : IDisposable
 		if (failure != null) throw failure;
 	}
 
-	// Runs act; the first modal dialog it opens is handed to answer. Returns that dialog's texts.
-	protected static string Dialog(Action act, Action<Form> answer)
+	// Runs act; the modal dialogs it opens are handed, one after the other, to the answers.
+	// Returns the texts of those dialogs.
+	protected static string Dialog(Action act, params Action<Form>[] answers)
 	{
-		List<Form> before = Application.OpenForms.Cast<Form>().ToList();
-		string seen = null;
-		Form dialog = null;
+		List<Form> seen = Application.OpenForms.Cast<Form>().ToList();
+		List<Form> dialogs = new List<Form>();
+		string texts = null;
 		Exception failure = null;
 		System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
 		timer.Tick += (s, e) => {
-			Form d = Application.OpenForms.Cast<Form>().LastOrDefault(f => !before.Contains(f) && f.Visible && f.Modal);
+			Form d = Application.OpenForms.Cast<Form>().LastOrDefault(f => !seen.Contains(f) && f.Visible && f.Modal);
 			if (d == null) return;
-			timer.Stop();
-			dialog = d;
-			seen = TextOf(d);
-			try { answer(d); }
+			seen.Add(d);
+			dialogs.Add(d);
+			texts += TextOf(d);
+			if (dialogs.Count == answers.Length) timer.Stop();
+			try { answers[dialogs.Count - 1](d); }
 			catch (Exception ex) { failure = ex; d.Close(); }
 		};
 		timer.Start();
 		try { act(); }
-		finally { timer.Dispose(); if (dialog != null) dialog.Dispose(); }
+		finally
+		{
+			// a file dialog's form serves again; the others are disposed before their owner is
+			timer.Dispose();
+			dialogs.Where(d => d.GetType().DeclaringType != typeof(CommonDialog)).ToList().ForEach(d => d.Dispose());
+		}
 		if (failure != null) throw failure;
-		return seen;
+		return texts;
 	}
 
 	// The text of a control and all it holds, a message box's message included.
@@ -100,9 +108,38 @@ public abstract class Harness : IDisposable
 		}
 	}
 
-	protected static T Get<T>(object o, string field) { return (T)o.GetType().GetField(field, Any).GetValue(o); }
+	protected static T Get<T>(object o, string field)
+	{
+		for (Type t = o.GetType(); ; t = t.BaseType)
+			if (t.GetField(field, Any) != null) return (T)t.GetField(field, Any).GetValue(o);
+	}
 
 	protected static void Click(object o, string menuItem) { Get<MenuItem>(o, menuItem).PerformClick(); }
+
+	// Opens a menu as a user does, so that its Popup handler runs, then clicks the enabled item.
+	protected static void Use(MainForm form, string menu, string item)
+	{
+		typeof(MenuItem).GetMethod("OnPopup", Any).Invoke(Get<MenuItem>(form, menu), new object[] { EventArgs.Empty });
+		Assert.True(Get<MenuItem>(form, item).Enabled, item + " is disabled");
+		Click(form, item);
+	}
+
+	// Answers an open or save file dialog with a path.
+	protected static void Choose(FileDialog dialog, string path)
+	{
+		Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
+		Get<Button>(dialog, "openSaveButton").PerformClick();
+	}
+
+	protected static Commands Command(MainForm form) { return Get<Commands>(form, "command"); }
+
+	// A new file's path; the file holds text unless that is null.
+	protected static string TempFile(string text)
+	{
+		string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".txt");
+		if (text != null) File.WriteAllText(path, text);
+		return path;
+	}
 
 	protected static void Call(object o, string handler)
 	{

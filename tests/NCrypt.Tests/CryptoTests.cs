@@ -1,0 +1,102 @@
+using System.IO;
+using NCrypt;
+using Xunit;
+
+// Jobs 12 and 14, Crypt and Decrypt in hex or text mode; 16, Compare Hash; 3 to 5, the files.
+public class CryptoTests : Harness
+{
+	const string Plain = "Hello, World!\nÀ second line, 123";
+
+	[Theory]
+	[InlineData("menuAlgoCaesar", Plain, true)]
+	[InlineData("menuAlgoCaesar", Plain, false)]
+	[InlineData("menuAlgoKey", Plain, true)]
+	[InlineData("menuAlgoKey", Plain, false)]
+	[InlineData("menuAlgoPseudoDes", Plain, true)]
+	[InlineData("menuAlgoPseudoDes", Plain, false)]
+	[InlineData("menuAlgoPlayfair", "ATTACKATDAWN", true)]
+	[InlineData("menuAlgoPlayfair", "ATTACKATDAWN", false)]
+	[InlineData("menuAlgoDES", Plain, true)]
+	[InlineData("menuAlgoDES", Plain, false)]
+	[InlineData("menuAlgoTripleDES", Plain, true)]
+	[InlineData("menuAlgoTripleDES", Plain, false)]
+	[InlineData("menuAlgoRijndael", Plain, true)]
+	[InlineData("menuAlgoRijndael", Plain, false)]
+	public void CryptThenDecryptGivesTheTextBack(string algorithm, string plain, bool hex)
+	{
+		RegistryOpn.SaveUserKey(Config.REG_DIVIDE_HEX, "#");
+		MainForm form = Start();
+		Click(form, algorithm);
+		if (!hex) Click(form, "menuActionHex");
+		form.txtShift.Value = 3;
+		form.txtEditor.Text = plain;
+		Use(form, "menuTopAction", "menuActionCrypt");
+		string coded = form.txtEditor.Text;
+		Assert.NotEqual(plain, coded);
+		if (hex) Assert.Matches("^[0-9A-F]{2}(#[0-9A-F]{2})+$", coded);
+		Use(form, "menuTopAction", "menuActionDecrypt");
+		Assert.Equal(plain, form.txtEditor.Text);
+	}
+
+	[Fact]
+	public void WrongDesPassphraseGivesTheErrorText()
+	{
+		MainForm form = Start();
+		form.txtEditor.Text = Plain;
+		Use(form, "menuTopAction", "menuActionCrypt");
+		form.txtChiave.Text = "Another_Passphrase";
+		Use(form, "menuTopAction", "menuActionDecrypt");
+		Assert.StartsWith("Error", form.txtEditor.Text);
+	}
+
+	[Fact]
+	public void VigenereWithoutPassphraseWarnsAndKeepsTheText()
+	{
+		MainForm form = Start();
+		Click(form, "menuAlgoKey");
+		form.txtChiave.Text = "";
+		form.txtEditor.Text = Plain;
+		string warning = Dialog(() => Use(form, "menuTopAction", "menuActionCrypt"), d => Press(d, "OK"));
+		Assert.Contains("You must supply a passphrase.", warning);
+		Assert.Equal(Plain, form.txtEditor.Text);
+	}
+
+	[Fact]
+	public void CompareHashSaysEqualForTheSavedFileAndDifferentAfterAnEdit()
+	{
+		MainForm form = Start();
+		string path = TempFile(null);
+		form.txtEditor.Text = Plain;
+		Dialog(() => Use(form, "menuTopFile", "menuFileSaveAs"), d => Choose(form.saveFileDialog, path));
+		string same = Dialog(() => Use(form, "menuTopAction", "menuActionCompareHash"),
+			d => Choose(form.openFileDialog, path), m => Press(m, "OK"));
+		form.txtEditor.Text += "!";
+		string other = Dialog(() => Use(form, "menuTopAction", "menuActionCompareHash"),
+			d => Choose(form.openFileDialog, path), m => Press(m, "OK"));
+		Assert.Contains("File contents are equal", same);
+		Assert.Contains("File contents are different", other);
+	}
+
+	[Fact]
+	public void OpenThenSaveWritesTheEditorsTextBack()
+	{
+		string path = TempFile("first text");
+		MainForm form = Start();
+		Dialog(() => Use(form, "menuTopFile", "menuFileOpen"), d => Choose(form.openFileDialog, path));
+		Assert.Equal("first text", form.txtEditor.Text);
+		Assert.Equal(Path.GetDirectoryName(path), RegistryOpn.GetUserKey(Config.REG_DOCUMENTS_DIR));
+		form.txtEditor.Text = "second text";
+		Use(form, "menuTopFile", "menuFileSave");
+		Assert.Equal("second text", File.ReadAllText(path));
+	}
+
+	[Fact]
+	public void AFileThatCantBeReadShowsItsError()
+	{
+		MainForm form = Start();
+		string error = Dialog(() => Use(form, "menuTopFile", "menuFileOpen"),
+			d => Choose(form.openFileDialog, "/proc/self/mem"), m => Press(m, "OK"));
+		Assert.Contains("/proc/self/mem", error);
+		Assert.Equal("", form.txtEditor.Text);
+	}
+}
