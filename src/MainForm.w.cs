@@ -1028,7 +1028,7 @@ namespace NCrypt
 				findWhat = f.What;
 				// The search starts at 0, unless the dialog's Find Again was pressed. A hit selects
 				// the match, and Find Again continues from there.
-				if(!f.FindAgain && txtEditor.Find(findWhat, 0, rtf) == -1) { // find from beginning
+				if(!f.FindAgain && Find(0) == -1) { // find from beginning
 					MessageBox.Show(this, "Can't find " + findWhat, Config.APPNAME, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
@@ -1040,12 +1040,20 @@ namespace NCrypt
 			if(findWhat.Length > 0) {
 				// Starting after the selection stops the current match from being found again.
 				int position = txtEditor.SelectionStart + txtEditor.SelectionLength; // find from the end of current selection
-				if(txtEditor.Find(findWhat,position, rtf) == -1) {
+				if(Find(position) == -1) {
 					MessageBox.Show(this, "No more occurences of " + findWhat, Config.APPNAME, MessageBoxButtons.OK, MessageBoxIcon.Information);
 					// Collapsing the selection leaves the caret at the start of the last match.
 					txtEditor.SelectionLength = 0;
 				}
 			}
+		}
+
+		// Mono's RichTextBox.Find doesn't select the match it finds: select it here.
+		private int Find(int start)
+		{
+			int found = txtEditor.Find(findWhat, start, rtf);
+			if(found >= 0) txtEditor.Select(found, findWhat.Length);
+			return found;
 		}
 
 		/// <summary>
