@@ -41,6 +41,21 @@ public class DialogTests : Harness
 		Assert.Contains("The hashes do not match.", noMatch);
 	}
 
+	[Fact]
+	public void TheToolbarsButtonsCryptDecryptHashAndVerify()
+	{
+		MainForm form = Start();
+		form.txtEditor.Text = "abc";
+		Action<string> press = button => form.GetType().GetMethod("toolBar_ButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+			.Invoke(form, new object[] { null, new ToolBarButtonClickEventArgs(Get<ToolBarButton>(form, button)) });
+		press("btnCrypt");
+		Assert.NotEqual("abc", form.txtEditor.Text);
+		press("btnDecrypt");
+		Assert.Equal("abc", form.txtEditor.Text);
+		Assert.Contains("900150983CD24FB0D6963F7D28E17F72", Dialog(() => press("btnHash"), d => Press(d, "OK")));
+		Assert.Contains("Verify", Dialog(() => press("btnVerifyHash"), d => Press(d, "Close")));
+	}
+
 	static int FreePort()
 	{
 		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
