@@ -46,8 +46,8 @@ public class DialogTests : Harness
 	{
 		MainForm form = Start();
 		form.txtEditor.Text = "abc";
-		Action<string> press = button => form.GetType().GetMethod("toolBar_ButtonClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-			.Invoke(form, new object[] { null, new ToolBarButtonClickEventArgs(Get<ToolBarButton>(form, button)) });
+		Action<string> press = button =>
+			Call(form, "toolBar_ButtonClick", new ToolBarButtonClickEventArgs(Get<ToolBarButton>(form, button)));
 		press("btnCrypt");
 		Assert.NotEqual("abc", form.txtEditor.Text);
 		press("btnDecrypt");

@@ -122,9 +122,9 @@ public class EditorTests : Harness
 		form.txtEditor.Text = "abcd";
 		form.txtEditor.Select(2, 0);
 		DragEventArgs drop = new DragEventArgs(new DataObject(DataFormats.Text, "XY"), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.None);
-		form.GetType().GetMethod("txtEditor_DragEnter", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { null, drop });
+		Call(form, "txtEditor_DragEnter", drop);
 		Assert.Equal(DragDropEffects.Copy, drop.Effect);
-		form.GetType().GetMethod("txtEditor_DragDrop", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { null, drop });
+		Call(form, "txtEditor_DragDrop", drop);
 		Assert.Equal("abXYcd", form.txtEditor.Text);
 	}
 

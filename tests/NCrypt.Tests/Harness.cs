@@ -108,11 +108,15 @@ public abstract class Harness : IDisposable
 		}
 	}
 
-	protected static T Get<T>(object o, string field)
+	static FieldInfo Field(object o, string name)
 	{
 		for (Type t = o.GetType(); ; t = t.BaseType)
-			if (t.GetField(field, Any) != null) return (T)t.GetField(field, Any).GetValue(o);
+			if (t.GetField(name, Any) != null) return t.GetField(name, Any);
 	}
+
+	protected static T Get<T>(object o, string field) { return (T)Field(o, field).GetValue(o); }
+
+	protected static void Set(object o, string field, object value) { Field(o, field).SetValue(o, value); }
 
 	protected static void Click(object o, string menuItem) { Get<MenuItem>(o, menuItem).PerformClick(); }
 
@@ -141,8 +145,9 @@ public abstract class Harness : IDisposable
 		return path;
 	}
 
-	protected static void Call(object o, string handler)
+	// Runs a form's private event handler, as its event would.
+	protected static void Call(object o, string handler, EventArgs args = null)
 	{
-		o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { null, EventArgs.Empty });
+		o.GetType().GetMethod(handler, Any).Invoke(o, new object[] { null, args ?? EventArgs.Empty });
 	}
 }

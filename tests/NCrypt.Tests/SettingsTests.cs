@@ -14,8 +14,8 @@ public class SettingsTests : Harness
 		MainForm form = Start();
 		Dialog(() => Use(form, "menuTopAction", "menuActionOptions"), options => {
 			// what the font and colour dialogs hand back
-			options.GetType().GetField("newFont", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(options, Chosen);
-			options.GetType().GetField("newBgColor", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(options, Color.Navy);
+			Set(options, "newFont", Chosen);
+			Set(options, "newBgColor", Color.Navy);
 			Get<ComboBox>(options, "cboDividingHex").SelectedIndex = 2;
 			Get<ComboBox>(options, "cbo3DESBits").SelectedIndex = 1;
 			Press(options, "Apply");
