@@ -76,16 +76,11 @@ namespace UpdateServer
 		/// </summary>
 		private static string MapPath( string target, string root )
 		{
-			string path;
+			// a whole URL stays as it is; a path is taken against any host
 			Uri uri;
-			if( Uri.TryCreate( target, UriKind.Absolute, out uri ) && uri.Scheme.StartsWith( "http" ) )
-				path = uri.AbsolutePath;
-			else
-			{
-				int query = target.IndexOfAny( new char[] { '?', '#' } );
-				path = ( query >= 0 ) ? target.Substring( 0, query ) : target;
-			}
-			path = Uri.UnescapeDataString( path ).TrimStart( '/' );
+			if( ! Uri.TryCreate( new Uri( "http://localhost/" ), target, out uri ) )
+				return null;
+			string path = Uri.UnescapeDataString( uri.AbsolutePath ).TrimStart( '/' );
 			if( path.Length == 0 )
 				return null;
 
