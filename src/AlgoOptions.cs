@@ -3,7 +3,8 @@ using System;
 namespace NCrypt
 {
 	/// <summary>
-	/// Key and block lengths of Triple DES and Rijndael, in bits, as saved in the registry
+	/// Key and block lengths of Triple DES and Rijndael, in bits, as saved in the registry;
+	/// the lengths chosen in Options are kept until SaveNewValues writes them
 	/// </summary>
 	public class AlgoOptions
 	{
@@ -20,35 +21,35 @@ namespace NCrypt
 
 		public string TripleDesBits
 		{
-			get { return tripleDesBits; }
+			get { return ReadBits( Config.REG_TRIPLEDES_BITS ); }
 			set { tripleDesBits = value; }
 		}
 
 		public string RijndaelBits
 		{
-			get { return rijndaelBits; }
+			get { return ReadBits( Config.REG_RIJNDAEL_BITS ); }
 			set { rijndaelBits = value; }
 		}
 
 		public string RijndaelIV
 		{
-			get { return rijndaelIV; }
+			get { return ReadBits( Config.REG_RIJNDAEL_IV ); }
 			set { rijndaelIV = value; }
 		}
 
 		public short TripleDesBytes
 		{
-			get { return (short)( short.Parse( tripleDesBits ) / 8 ); }
+			get { return (short)( short.Parse( TripleDesBits ) / 8 ); }
 		}
 
 		public short RijndaelBytes
 		{
-			get { return (short)( short.Parse( rijndaelBits ) / 8 ); }
+			get { return (short)( short.Parse( RijndaelBits ) / 8 ); }
 		}
 
 		public short RijndaelIVBytes
 		{
-			get { return (short)( short.Parse( rijndaelIV ) / 8 ); }
+			get { return (short)( short.Parse( RijndaelIV ) / 8 ); }
 		}
 
 		public void SaveNewValues()

@@ -192,6 +192,7 @@ namespace NCrypt
 					string newDirectory =  file.GetPath( path );
 					if( ! previousDirectory.Equals( newDirectory ) )
 						RegistryOpn.SaveUserKey( Config.REG_DOCUMENTS_DIR, newDirectory );
+					Refresh();
 				}
 				else
 					MessageBox.Show( parent, file.ErrorMessage,

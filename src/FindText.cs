@@ -152,7 +152,7 @@ namespace NCrypt
 				this.matchCase = this.chkMatch.Checked;
 				this.wholeWord = this.ChkWord.Checked;
 			}
-			this.Dispose();
+			this.Close();
 		}
 
 		private void button2_Click(object sender, System.EventArgs e)

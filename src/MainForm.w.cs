@@ -1416,7 +1416,7 @@ namespace NCrypt
 			string body;
 			RegistrationDialog dialog;
 			// Modal stays true only for RegistrationNeeded and TrialExpired. In those states,
-			// closing the dialog without registering disposes the form and exits. The other states
+			// closing the dialog without registering closes the form and exits. The other states
 			// only inform the user and then continue.
 			bool modal = true;
 			switch(l.RegState) {
@@ -1465,8 +1465,7 @@ namespace NCrypt
 			dialog = new RegistrationDialog(Config.APPLICATION, body);
 			dialog.ShowDialog();
 			if (modal && !dialog.UserRegisteredNow) {
-				this.Dispose();
-				Application.Exit();
+				BeginInvoke(new MethodInvoker(Close));
 			}
 		}
 		/// <summary>

@@ -79,7 +79,7 @@ namespace NCrypt
 			this.btnRegister.Location = new System.Drawing.Point(280, 112);
 			this.btnRegister.Name = "btnRegister";
 			this.btnRegister.Size = new System.Drawing.Size(80, 24);
-			this.btnRegister.TabIndex = 1;
+			this.btnRegister.TabIndex = 2;
 			this.btnRegister.Text = "Register";
 			this.btnRegister.Click += new System.EventHandler(this.btnRegister_Click);
 			// 
@@ -90,7 +90,7 @@ namespace NCrypt
 			this.btnClose.Location = new System.Drawing.Point(376, 112);
 			this.btnClose.Name = "btnClose";
 			this.btnClose.Size = new System.Drawing.Size(80, 24);
-			this.btnClose.TabIndex = 2;
+			this.btnClose.TabIndex = 1;
 			this.btnClose.Text = "Close";
 			// 
 			// RegistrationDialog

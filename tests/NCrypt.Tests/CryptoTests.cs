@@ -84,6 +84,7 @@ public class CryptoTests : Harness
 		MainForm form = Start();
 		Dialog(() => Use(form, "menuTopFile", "menuFileOpen"), d => Choose(form.openFileDialog, path));
 		Assert.Equal("first text", form.txtEditor.Text);
+		Assert.EndsWith(Path.GetFileName(path), form.statusBar.Panels[2].Text);
 		Assert.Equal(Path.GetDirectoryName(path), RegistryOpn.GetUserKey(Config.REG_DOCUMENTS_DIR));
 		form.txtEditor.Text = "second text";
 		Use(form, "menuTopFile", "menuFileSave");

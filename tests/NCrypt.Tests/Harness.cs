@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using NCrypt;
@@ -27,32 +26,16 @@ public abstract class Harness : IDisposable
 	static void ClearRegistry() { Registry.CurrentUser.DeleteSubKeyTree(RegistryOpn.NCryptRegistryKey, false); }
 
 	// Starts the program as Main does, closing the trial notice; returns the notice's text.
-	// Where the check ends the program, the form is disposed in its Load, and Mono's Show
-	// then fails, as Application.Run does.
+	// Where the check ends the program, the form closes once its messages run.
 	protected MainForm Start(out string notice)
 	{
 		MainForm form = new MainForm();
-		notice = Dialog(() => {
-			try { form.Show(); }
-			catch (NullReferenceException) when (form.IsDisposed) { }
-		}, d => Press(d, "Close"));
+		notice = Dialog(form.Show, d => Press(d, "Close"));
+		Application.DoEvents();
 		return form;
 	}
 
 	protected MainForm Start() { string notice; return Start(out notice); }
-
-	// Application.Exit leaves its quit on the thread's queue, ending the dialogs shown after
-	// it: a start that ends the program runs on a thread of its own.
-	protected static void OwnThread(Action act)
-	{
-		Exception failure = null;
-		Thread thread = new Thread(() => { try { act(); } catch (Exception e) { failure = e; } });
-		thread.SetApartmentState(ApartmentState.STA);
-		thread.Start();
-		thread.Join();
-		Application.DoEvents();
-		if (failure != null) throw failure;
-	}
 
 	// Runs act; the modal dialogs it opens are handed, one after the other, to the answers.
 	// Returns the texts of those dialogs.

@@ -39,9 +39,14 @@ public class SettingsTests : Harness
 		MainForm form = Start();
 		Dialog(() => Use(form, "menuTopAction", "menuActionOptions"), options => {
 			Get<ComboBox>(options, "cboDividingHex").SelectedIndex = 3;
+			Get<ComboBox>(options, "cboRijndaelBlock").SelectedIndex = 2;
 			Press(options, "Cancel");
 		});
 		Assert.Null(RegistryOpn.GetUserKey(Config.REG_DIVIDE_HEX));
+		Click(form, "menuAlgoRijndael");
+		form.txtEditor.Text = "abc";
+		Use(form, "menuTopAction", "menuActionCrypt");
+		Assert.Equal(16 * 3 - 1, form.txtEditor.Text.Length);
 		RegistryOpn.SerializeColor(Config.REG_BGCOLOR, Color.Navy);
 		Dialog(() => Use(form, "menuTopAction", "menuActionOptions"), options => {
 			Press(options, "Restore Original Values");

@@ -44,9 +44,8 @@ public class StartTests : Harness
 	public void ExpiredOrFutureDateEndsTheProgram(int days, string message)
 	{
 		FirstRun(DaysAgo(days));
-		string notice = null;
-		MainForm form = null;
-		OwnThread(() => form = Start(out notice));
+		string notice;
+		MainForm form = Start(out notice);
 		Assert.Contains(message, notice);
 		Assert.True(form.IsDisposed);
 	}
@@ -55,9 +54,8 @@ public class StartTests : Harness
 	public void UnreadableDateEndsTheProgram()
 	{
 		FirstRun("not a date");
-		string notice = null;
-		MainForm form = null;
-		OwnThread(() => form = Start(out notice));
+		string notice;
+		MainForm form = Start(out notice);
 		Assert.True(form.IsDisposed);
 		Assert.Contains("Registration key is needed", notice);
 	}
