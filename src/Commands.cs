@@ -95,7 +95,9 @@ namespace NCrypt
 			UndoableCommand( true );
 			if( currentMethod == SupportedEncryptionAlgo.Vigenere 
 				|| currentMethod == SupportedEncryptionAlgo.Polyalphabetic
-				|| currentMethod == SupportedEncryptionAlgo.DES  ) 
+				|| currentMethod == SupportedEncryptionAlgo.DES
+				|| currentMethod == SupportedEncryptionAlgo.TripleDes
+				|| currentMethod == SupportedEncryptionAlgo.Rijndael )
 			{
 				if( parent.txtChiave.Text.Length < 1 )
 				{
@@ -249,7 +251,7 @@ namespace NCrypt
 				parent.statusBar.Panels[0].Text = "File saved.";
 				parent.statusBar.Panels[2].Text = realname;
 				// if the new directory is different from the one set in the registry
-				string previousDirectory = parent.openFileDialog.InitialDirectory;
+				string previousDirectory = parent.saveFileDialog.InitialDirectory;
 				AxsUtils.FileManager file = FileManager.GetReference();
 				string newDirectory =  file.GetPath( realname );
 				if( ! previousDirectory.Equals( newDirectory ) )
@@ -669,7 +671,7 @@ namespace NCrypt
 
 		private string SetTransformation( bool coding )
 		{
-			int shift = int.Parse( parent.txtShift.Text );
+			int shift = (int) parent.txtShift.Value;
 			string cKey = parent.txtChiave.Text;
 			string plainText = parent.txtEditor.Text;
 			ICrypt tCryp = new Crypt();

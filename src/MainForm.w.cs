@@ -774,7 +774,7 @@ namespace NCrypt
 			this.txtChiave.Size = new System.Drawing.Size(240, 21);
 			this.txtChiave.TabIndex = 5;
 			this.txtChiave.TabStop = false;
-			this.txtChiave.Text = "Default_Passphrase";
+			this.txtChiave.Text = "";
 			this.toolTipPassphrase.SetToolTip(this.txtChiave, "Insert passphrase here");
 			// 
 			// btnGenerate
@@ -1491,7 +1491,7 @@ namespace NCrypt
 			}
 			catch(Exception e) {
 				Trace.WriteLine("Error in loading icons: " + e.Message);
-				Application.Exit();
+				Environment.Exit(1);
 			}
 			
 			this.Icon = new Icon(appIcon);

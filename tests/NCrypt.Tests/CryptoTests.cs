@@ -1,4 +1,5 @@
 using System.IO;
+using System.Windows.Forms;
 using NCrypt;
 using Xunit;
 
@@ -29,6 +30,7 @@ public class CryptoTests : Harness
 		Click(form, algorithm);
 		if (!hex) Click(form, "menuActionHex");
 		form.txtShift.Value = 3;
+		form.txtChiave.Text = "Passphrase";
 		form.txtEditor.Text = plain;
 		Use(form, "menuTopAction", "menuActionCrypt");
 		string coded = form.txtEditor.Text;
@@ -42,6 +44,7 @@ public class CryptoTests : Harness
 	public void WrongDesPassphraseGivesTheErrorText()
 	{
 		MainForm form = Start();
+		form.txtChiave.Text = "Passphrase";
 		form.txtEditor.Text = Plain;
 		Use(form, "menuTopAction", "menuActionCrypt");
 		form.txtChiave.Text = "Another_Passphrase";
@@ -49,16 +52,32 @@ public class CryptoTests : Harness
 		Assert.StartsWith("Error", form.txtEditor.Text);
 	}
 
-	[Fact]
-	public void VigenereWithoutPassphraseWarnsAndKeepsTheText()
+	// The passphrase box starts empty.
+	[Theory]
+	[InlineData("menuAlgoKey")]
+	[InlineData("menuAlgoTripleDES")]
+	[InlineData("menuAlgoRijndael")]
+	public void WithoutPassphraseACipherWithAKeyWarnsAndKeepsTheText(string algorithm)
 	{
 		MainForm form = Start();
-		Click(form, "menuAlgoKey");
-		form.txtChiave.Text = "";
+		Click(form, algorithm);
 		form.txtEditor.Text = Plain;
 		string warning = Dialog(() => Use(form, "menuTopAction", "menuActionCrypt"), d => Press(d, "OK"));
 		Assert.Contains("You must supply a passphrase.", warning);
 		Assert.Equal(Plain, form.txtEditor.Text);
+	}
+
+	[Fact]
+	public void AnEmptiedShiftBoxCodesWithTheShiftItHeld()
+	{
+		MainForm form = Start();
+		Click(form, "menuAlgoCaesar");
+		Click(form, "menuActionHex");
+		form.txtShift.Value = 3;
+		Get<TextBox>(form.txtShift, "txtView").Text = ""; // as the user empties it
+		form.txtEditor.Text = "abc";
+		Use(form, "menuTopAction", "menuActionCrypt");
+		Assert.Equal("def", form.txtEditor.Text);
 	}
 
 	[Fact]

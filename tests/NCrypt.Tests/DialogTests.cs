@@ -45,6 +45,7 @@ public class DialogTests : Harness
 	public void TheToolbarsButtonsCryptDecryptHashAndVerify()
 	{
 		MainForm form = Start();
+		form.txtChiave.Text = "Passphrase";
 		form.txtEditor.Text = "abc";
 		Action<string> press = button =>
 			Call(form, "toolBar_ButtonClick", new ToolBarButtonClickEventArgs(Get<ToolBarButton>(form, button)));

@@ -44,6 +44,7 @@ public class SettingsTests : Harness
 		});
 		Assert.Null(RegistryOpn.GetUserKey(Config.REG_DIVIDE_HEX));
 		Click(form, "menuAlgoRijndael");
+		form.txtChiave.Text = "Passphrase";
 		form.txtEditor.Text = "abc";
 		Use(form, "menuTopAction", "menuActionCrypt");
 		Assert.Equal(16 * 3 - 1, form.txtEditor.Text.Length);
@@ -74,6 +75,7 @@ public class SettingsTests : Harness
 	public void UndoBringsBackTheTextFromBeforeACrypt()
 	{
 		MainForm form = Start();
+		form.txtChiave.Text = "Passphrase";
 		form.txtEditor.Text = "plain text";
 		Use(form, "menuTopAction", "menuActionCrypt");
 		Assert.NotEqual("plain text", form.txtEditor.Text);
