@@ -119,8 +119,13 @@ namespace NCrypt
 			InitializeComponent();
 
 			this.Text = Config.APPNAME;
+			// The command object has to exist before SetSavedOptions, which pushes the saved
+			// algorithm choices through it into the menu checks.
 			command = new Commands(this);
 
+			// LoadIcons adds the toolbar images in a fixed order. toolBar_ButtonClick picks
+			// the action by ImageIndex 0 to 3, so that order and the dispatch must stay in
+			// step.
 			imageList.Images.Clear();
 			LoadIcons();
 
@@ -133,6 +138,7 @@ namespace NCrypt
 			StatusbarResize();
 
 			findWhat = "";
+			// Zero is no RichTextBoxFinds flags: a plain, case-insensitive search.
 			rtf = 0;
 
 			txtShift.Maximum = Alfa.BetoLen;
@@ -145,6 +151,7 @@ namespace NCrypt
 			txtEditor.Font = RegistryOpn.DeserializeFont(Config.REG_FONT);
 			Color bgCol = RegistryOpn.DeserializeColor(Config.REG_BGCOLOR);
 			Color fgCol = RegistryOpn.DeserializeColor(Config.REG_FGCOLOR);
+			// Color.Empty means no colour was saved, so the designer colours stay in place.
 			if(bgCol != Color.Empty) {
 				txtEditor.BackColor = bgCol;
 			}
@@ -1144,14 +1151,9 @@ namespace NCrypt
 			if(command.HexMode) {
 				// Panel 1 is statusBarHex, by the order of the panels in AddRange.
 				statusBar.Panels[1].Text = "Hex";
-				// The command object has to exist before SetSavedOptions, which pushes the saved
-				// algorithm choices through it into the menu checks.
 				menuActionHex.Checked = true;
 			} else {
 				statusBar.Panels[1].Text = "Text";
-				// LoadIcons adds the toolbar images in a fixed order. toolBar_ButtonClick picks
-				// the action by ImageIndex 0 to 3, so that order and the dispatch must stay in
-				// step.
 				menuActionHex.Checked = false;
 			}
 		}
@@ -1163,7 +1165,6 @@ namespace NCrypt
 
 		private void menuActionOptions_Click(object sender, System.EventArgs e)
 		{
-			// Zero is no RichTextBoxFinds flags: a plain, case-insensitive search.
 			command.ShowOptions();
 		}
 
@@ -1177,7 +1178,6 @@ namespace NCrypt
 			string defaultDir = RegistryOpn.GetUserKey(Config.REG_DOCUMENTS_DIR);
 			// With no saved documents folder, the dialog opens in the user's Personal folder.
 			if(defaultDir == null) defaultDir = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-			// Color.Empty means no colour was saved, so the designer colours stay in place.
 			openFileDialog.InitialDirectory = defaultDir;
 			openFileDialog.Filter = "txt files (*.txt)|*.txt|Ncrypt files (*.crypt)|*.crypt|All files (*.*)|*.*" ;
 			// FilterIndex is 1-based, so this selects the .txt filter.
