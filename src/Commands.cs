@@ -473,7 +473,7 @@ namespace NCrypt
 					parent.txtShift.Enabled = true;
 				}
 
-				parent.menuAlgoKey.Checked = setter[ 1 ];
+				parent.menuAlgoVigenere.Checked = setter[ 1 ];
 				if( setter[ 1 ] == true )
 				{
 					currentMethod = SupportedEncryptionAlgo.Vigenere;
@@ -481,7 +481,7 @@ namespace NCrypt
 					parent.txtShift.Enabled = true;
 				}
 
-				parent.menuAlgoPseudoDes.Checked = setter[ 2 ];
+				parent.menuAlgoPolyalphabetic.Checked = setter[ 2 ];
 				if( setter[ 2 ] == true )
 				{
 					currentMethod = SupportedEncryptionAlgo.Polyalphabetic;
@@ -525,8 +525,8 @@ namespace NCrypt
 			else
 			{
 				parent.menuAlgoCaesar.Checked = false;
-				parent.menuAlgoKey.Checked = false;
-				parent.menuAlgoPseudoDes.Checked = false;
+				parent.menuAlgoVigenere.Checked = false;
+				parent.menuAlgoPolyalphabetic.Checked = false;
 				parent.menuAlgoPlayfair.Checked = false;
 				parent.menuAlgoDES.Checked = true;
 				parent.menuAlgoRijndael.Checked = false;

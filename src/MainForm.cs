@@ -48,7 +48,7 @@ namespace NCrypt
 		internal System.Windows.Forms.StatusBar statusBar;
 		private System.Windows.Forms.StatusBarPanel statusBarCount;
 		internal System.Windows.Forms.MenuItem menuAlgoCaesar;
-		internal System.Windows.Forms.MenuItem menuAlgoKey;
+		internal System.Windows.Forms.MenuItem menuAlgoVigenere;
 		internal System.Windows.Forms.MenuItem menuAlgoPlayfair;
 		internal System.Windows.Forms.MenuItem menuAlgoTripleDES;
 		internal System.Windows.Forms.TextBox txtChiave;
@@ -69,7 +69,7 @@ namespace NCrypt
 		internal System.Windows.Forms.MenuItem menuAlgoEncryption;
 		private System.Windows.Forms.MenuItem menuAlgoHashing;
 		private System.Windows.Forms.ToolBarButton btnHash;
-		internal System.Windows.Forms.MenuItem menuAlgoPseudoDes;
+		internal System.Windows.Forms.MenuItem menuAlgoPolyalphabetic;
 		internal System.Windows.Forms.MenuItem menuHashSHA1;
 		internal System.Windows.Forms.MenuItem menuHashSHA256;
 		internal System.Windows.Forms.MenuItem menuHashSHA384;
@@ -94,8 +94,8 @@ namespace NCrypt
 		private System.Windows.Forms.ToolBarButton btnVerifyHash;
 		private System.Windows.Forms.MenuItem menuActionCompareHash;
 		private System.Windows.Forms.MenuItem menuItem7;
-		private System.Windows.Forms.MenuItem menuActionFind;
-		private System.Windows.Forms.MenuItem menuActionFindAgain;
+		private System.Windows.Forms.MenuItem menuEditFind;
+		private System.Windows.Forms.MenuItem menuEditFindAgain;
 		#endregion
 		#region WinForms controls' declaration
 		internal System.Windows.Forms.NumericUpDown txtShift;
@@ -106,7 +106,7 @@ namespace NCrypt
 		private string findWhat;
 		private System.Windows.Forms.RichTextBoxFinds rtf;
 		private System.Windows.Forms.Button btnGenerate;
-		private System.Windows.Forms.MenuItem menuItem8;
+		private System.Windows.Forms.MenuItem menuHelpUpdates;
 
 		/// <summary>
 		/// Defines current main form
@@ -212,8 +212,8 @@ namespace NCrypt
 			this.menuEditPaste = new System.Windows.Forms.MenuItem();
 			this.menuEditDelete = new System.Windows.Forms.MenuItem();
 			this.menuItem7 = new System.Windows.Forms.MenuItem();
-			this.menuActionFind = new System.Windows.Forms.MenuItem();
-			this.menuActionFindAgain = new System.Windows.Forms.MenuItem();
+			this.menuEditFind = new System.Windows.Forms.MenuItem();
+			this.menuEditFindAgain = new System.Windows.Forms.MenuItem();
 			this.menuItem15 = new System.Windows.Forms.MenuItem();
 			this.menuEditSelectAll = new System.Windows.Forms.MenuItem();
 			this.menuEditSelectCopy = new System.Windows.Forms.MenuItem();
@@ -230,9 +230,9 @@ namespace NCrypt
 			this.menuActionAlgo = new System.Windows.Forms.MenuItem();
 			this.menuAlgoEncryption = new System.Windows.Forms.MenuItem();
 			this.menuAlgoCaesar = new System.Windows.Forms.MenuItem();
-			this.menuAlgoKey = new System.Windows.Forms.MenuItem();
+			this.menuAlgoVigenere = new System.Windows.Forms.MenuItem();
 			this.menuAlgoPlayfair = new System.Windows.Forms.MenuItem();
-			this.menuAlgoPseudoDes = new System.Windows.Forms.MenuItem();
+			this.menuAlgoPolyalphabetic = new System.Windows.Forms.MenuItem();
 			this.menuAlgoDES = new System.Windows.Forms.MenuItem();
 			this.menuAlgoTripleDES = new System.Windows.Forms.MenuItem();
 			this.menuAlgoRijndael = new System.Windows.Forms.MenuItem();
@@ -248,7 +248,7 @@ namespace NCrypt
 			this.menuTopHelp = new System.Windows.Forms.MenuItem();
 			this.menuHelpHelp = new System.Windows.Forms.MenuItem();
 			this.menuHelpRegister = new System.Windows.Forms.MenuItem();
-			this.menuItem8 = new System.Windows.Forms.MenuItem();
+			this.menuHelpUpdates = new System.Windows.Forms.MenuItem();
 			this.menuItem3 = new System.Windows.Forms.MenuItem();
 			this.menuHelpAbout = new System.Windows.Forms.MenuItem();
 			this.toolBar = new System.Windows.Forms.ToolBar();
@@ -390,8 +390,8 @@ namespace NCrypt
 																						this.menuEditPaste,
 																						this.menuEditDelete,
 																						this.menuItem7,
-																						this.menuActionFind,
-																						this.menuActionFindAgain,
+																						this.menuEditFind,
+																						this.menuEditFindAgain,
 																						this.menuItem15,
 																						this.menuEditSelectAll,
 																						this.menuEditSelectCopy,
@@ -446,18 +446,18 @@ namespace NCrypt
 			this.menuItem7.Index = 6;
 			this.menuItem7.Text = "-";
 			// 
-			// menuActionFind
+			// menuEditFind
 			// 
-			this.menuActionFind.Index = 7;
-			this.menuActionFind.Text = "Find...";
-			this.menuActionFind.Click += new System.EventHandler(this.menuActionFind_Click);
+			this.menuEditFind.Index = 7;
+			this.menuEditFind.Text = "Find...";
+			this.menuEditFind.Click += new System.EventHandler(this.menuEditFind_Click);
 			// 
-			// menuActionFindAgain
+			// menuEditFindAgain
 			// 
-			this.menuActionFindAgain.Index = 8;
-			this.menuActionFindAgain.Shortcut = System.Windows.Forms.Shortcut.F3;
-			this.menuActionFindAgain.Text = "Find Again";
-			this.menuActionFindAgain.Click += new System.EventHandler(this.menuActionFindAgain_Click);
+			this.menuEditFindAgain.Index = 8;
+			this.menuEditFindAgain.Shortcut = System.Windows.Forms.Shortcut.F3;
+			this.menuEditFindAgain.Text = "Find Again";
+			this.menuEditFindAgain.Click += new System.EventHandler(this.menuEditFindAgain_Click);
 			// 
 			// menuItem15
 			// 
@@ -559,15 +559,15 @@ namespace NCrypt
 			this.menuAlgoEncryption.Index = 0;
 			this.menuAlgoEncryption.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																							   this.menuAlgoCaesar,
-																							   this.menuAlgoKey,
+																							   this.menuAlgoVigenere,
 																							   this.menuAlgoPlayfair,
-																							   this.menuAlgoPseudoDes,
+																							   this.menuAlgoPolyalphabetic,
 																							   this.menuAlgoDES,
 																							   this.menuAlgoTripleDES,
 																							   this.menuAlgoRijndael});
 			this.menuAlgoEncryption.RadioCheck = true;
 			this.menuAlgoEncryption.Text = "Encryption";
-			this.menuAlgoEncryption.Click += new System.EventHandler(this.menuAlgoPseudoDes_Click);
+			this.menuAlgoEncryption.Click += new System.EventHandler(this.menuAlgoPolyalphabetic_Click);
 			// 
 			// menuAlgoCaesar
 			// 
@@ -576,12 +576,12 @@ namespace NCrypt
 			this.menuAlgoCaesar.Text = "Caesar";
 			this.menuAlgoCaesar.Click += new System.EventHandler(this.menuAlgoCaesar_Click);
 			// 
-			// menuAlgoKey
+			// menuAlgoVigenere
 			// 
-			this.menuAlgoKey.Index = 1;
-			this.menuAlgoKey.RadioCheck = true;
-			this.menuAlgoKey.Text = "Vigenere";
-			this.menuAlgoKey.Click += new System.EventHandler(this.menuAlgoKey_Click);
+			this.menuAlgoVigenere.Index = 1;
+			this.menuAlgoVigenere.RadioCheck = true;
+			this.menuAlgoVigenere.Text = "Vigenere";
+			this.menuAlgoVigenere.Click += new System.EventHandler(this.menuAlgoVigenere_Click);
 			// 
 			// menuAlgoPlayfair
 			// 
@@ -590,11 +590,11 @@ namespace NCrypt
 			this.menuAlgoPlayfair.Text = "Playfair";
 			this.menuAlgoPlayfair.Click += new System.EventHandler(this.menuAlgoPlayfair_Click);
 			// 
-			// menuAlgoPseudoDes
+			// menuAlgoPolyalphabetic
 			// 
-			this.menuAlgoPseudoDes.Index = 3;
-			this.menuAlgoPseudoDes.Text = "Polyalphabetic";
-			this.menuAlgoPseudoDes.Click += new System.EventHandler(this.menuAlgoPseudoDes_Click);
+			this.menuAlgoPolyalphabetic.Index = 3;
+			this.menuAlgoPolyalphabetic.Text = "Polyalphabetic";
+			this.menuAlgoPolyalphabetic.Click += new System.EventHandler(this.menuAlgoPolyalphabetic_Click);
 			// 
 			// menuAlgoDES
 			// 
@@ -687,7 +687,7 @@ namespace NCrypt
 			this.menuTopHelp.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																						this.menuHelpHelp,
 																						this.menuHelpRegister,
-																						this.menuItem8,
+																						this.menuHelpUpdates,
 																						this.menuItem3,
 																						this.menuHelpAbout});
 			this.menuTopHelp.Text = "&Help";
@@ -704,11 +704,11 @@ namespace NCrypt
 			this.menuHelpRegister.Text = "Register";
 			this.menuHelpRegister.Click += new System.EventHandler(this.menuHelpRegister_Click);
 			// 
-			// menuItem8
+			// menuHelpUpdates
 			// 
-			this.menuItem8.Index = 2;
-			this.menuItem8.Text = "Check for updates";
-			this.menuItem8.Click += new System.EventHandler(this.menuItem8_Click);
+			this.menuHelpUpdates.Index = 2;
+			this.menuHelpUpdates.Text = "Check for updates";
+			this.menuHelpUpdates.Click += new System.EventHandler(this.menuHelpUpdates_Click);
 			// 
 			// menuItem3
 			// 
@@ -1013,7 +1013,7 @@ namespace NCrypt
 		{
 			command.SelectAll();
 		}
-		private void menuActionFind_Click(object sender, System.EventArgs e)
+		private void menuEditFind_Click(object sender, System.EventArgs e)
 		{
 			FindText f = new FindText();
 			f.ShowDialog(this);
@@ -1039,10 +1039,10 @@ namespace NCrypt
 					MessageBox.Show(this, "Can't find " + findWhat, Config.APPNAME, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				}
 			}
-			if(f.FindAgain) menuActionFindAgain_Click(sender, e);
+			if(f.FindAgain) menuEditFindAgain_Click(sender, e);
 		}
 
-		private void menuActionFindAgain_Click(object sender, System.EventArgs e)
+		private void menuEditFindAgain_Click(object sender, System.EventArgs e)
 		{
 			if(findWhat.Length > 0) {
 				// Starting after the selection stops the current match from being found again.
@@ -1086,13 +1086,13 @@ namespace NCrypt
 			command.SetCurrentEncryptionAlgo("Caesar");
 		}
 
-		private void menuAlgoKey_Click(object sender, System.EventArgs e)
+		private void menuAlgoVigenere_Click(object sender, System.EventArgs e)
 		{
 			command.SetCurrentEncryptionAlgo("Vigenere");
 
 		}
 
-		private void menuAlgoPseudoDes_Click(object sender, System.EventArgs e)
+		private void menuAlgoPolyalphabetic_Click(object sender, System.EventArgs e)
 		{
 			command.SetCurrentEncryptionAlgo("Polyalphabetic");
 		}
@@ -1282,7 +1282,7 @@ namespace NCrypt
 			menuActionDecrypt.Enabled = false;
 			menuActionHash.Enabled = false;
 			menuActionVerifyHash.Enabled = false;
-			menuActionFindAgain.Enabled = false;
+			menuEditFindAgain.Enabled = false;
 		}
 
 		/// <summary>
@@ -1342,9 +1342,9 @@ namespace NCrypt
 				menuEditPaste.Enabled = false;
 			}
 			if(findWhat.Length > 0) {
-				menuActionFindAgain.Enabled = true;
+				menuEditFindAgain.Enabled = true;
 			} else {
-				menuActionFindAgain.Enabled = false;
+				menuEditFindAgain.Enabled = false;
 			}
 		}
 
@@ -1517,7 +1517,7 @@ namespace NCrypt
 			}
 		}
 
-		private void menuItem8_Click(object sender, System.EventArgs e)
+		private void menuHelpUpdates_Click(object sender, System.EventArgs e)
 		{
 			command.CheckUpdates();
 		}

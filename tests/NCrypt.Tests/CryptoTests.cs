@@ -11,10 +11,10 @@ public class CryptoTests : Harness
 	[Theory]
 	[InlineData("menuAlgoCaesar", Plain, true)]
 	[InlineData("menuAlgoCaesar", Plain, false)]
-	[InlineData("menuAlgoKey", Plain, true)]
-	[InlineData("menuAlgoKey", Plain, false)]
-	[InlineData("menuAlgoPseudoDes", Plain, true)]
-	[InlineData("menuAlgoPseudoDes", Plain, false)]
+	[InlineData("menuAlgoVigenere", Plain, true)]
+	[InlineData("menuAlgoVigenere", Plain, false)]
+	[InlineData("menuAlgoPolyalphabetic", Plain, true)]
+	[InlineData("menuAlgoPolyalphabetic", Plain, false)]
 	[InlineData("menuAlgoPlayfair", "ATTACKATDAWN", true)]
 	[InlineData("menuAlgoPlayfair", "ATTACKATDAWN", false)]
 	[InlineData("menuAlgoDES", Plain, true)]
@@ -54,7 +54,7 @@ public class CryptoTests : Harness
 
 	// The passphrase box starts empty.
 	[Theory]
-	[InlineData("menuAlgoKey")]
+	[InlineData("menuAlgoVigenere")]
 	[InlineData("menuAlgoTripleDES")]
 	[InlineData("menuAlgoRijndael")]
 	public void WithoutPassphraseACipherWithAKeyWarnsAndKeepsTheText(string algorithm)

@@ -83,7 +83,7 @@ public class DialogTests : Harness
 		}
 		MainForm form = Start();
 		string result = null;
-		Dialog(() => Click(form, "menuItem8"), updates => {
+		Dialog(() => Click(form, "menuHelpUpdates"), updates => {
 			Get<TextBox>(updates, "txtProxyUrl").Text = "127.0.0.1";
 			Get<TextBox>(updates, "txtProxyPort").Text = port.ToString();
 			Press(updates, "Check");

@@ -63,19 +63,19 @@ public class EditorTests : Harness
 	{
 		MainForm form = Start();
 		form.txtEditor.Text = "Word sword word words word";
-		Dialog(() => Use(form, "menuTopEdit", "menuActionFind"), find => {
+		Dialog(() => Use(form, "menuTopEdit", "menuEditFind"), find => {
 			Get<TextBox>(find, "textBox1").Text = "word";
 			Get<CheckBox>(find, "chkMatch").Checked = true;
 			Get<CheckBox>(find, "ChkWord").Checked = true;
 			Press(find, "Find");
 		});
 		Assert.Equal(11, form.txtEditor.SelectionStart);
-		Use(form, "menuTopEdit", "menuActionFindAgain");
+		Use(form, "menuTopEdit", "menuEditFindAgain");
 		Assert.Equal(22, form.txtEditor.SelectionStart);
-		string end = Dialog(() => Use(form, "menuTopEdit", "menuActionFindAgain"), d => Press(d, "OK"));
+		string end = Dialog(() => Use(form, "menuTopEdit", "menuEditFindAgain"), d => Press(d, "OK"));
 		Assert.Contains("No more occurences of word", end);
 		Assert.Equal(22, form.txtEditor.SelectionStart);
-		Dialog(() => Use(form, "menuTopEdit", "menuActionFind"), find => Press(find, "Find"));
+		Dialog(() => Use(form, "menuTopEdit", "menuEditFind"), find => Press(find, "Find"));
 		Assert.Equal(22, form.txtEditor.SelectionStart);
 	}
 

@@ -11,7 +11,7 @@ public class SlipTests : Harness
 	public void PolyalphabeticIsNamedInTheStatusBar()
 	{
 		MainForm form = Start();
-		Click(form, "menuAlgoPseudoDes");
+		Click(form, "menuAlgoPolyalphabetic");
 		Assert.Equal("Polyalphabetic", form.statusBarMethod.Text);
 	}
 
@@ -20,15 +20,15 @@ public class SlipTests : Harness
 	{
 		MainForm form = Start();
 		form.txtEditor.Text = "one two one two";
-		Dialog(() => Use(form, "menuTopEdit", "menuActionFind"), find => {
+		Dialog(() => Use(form, "menuTopEdit", "menuEditFind"), find => {
 			Get<TextBox>(find, "textBox1").Text = "two";
 			Press(find, "Find");
 		});
 		Assert.Equal(4, form.txtEditor.SelectionStart);
-		Dialog(() => Use(form, "menuTopEdit", "menuActionFind"), find => Press(find, "Find Again"));
+		Dialog(() => Use(form, "menuTopEdit", "menuEditFind"), find => Press(find, "Find Again"));
 		Assert.Equal(12, form.txtEditor.SelectionStart);
 		form.txtEditor.Select(1, 0);
-		Dialog(() => Use(form, "menuTopEdit", "menuActionFind"), find => {
+		Dialog(() => Use(form, "menuTopEdit", "menuEditFind"), find => {
 			Get<TextBox>(find, "textBox1").Text = "one";
 			Press(find, "Find Again");
 		});
