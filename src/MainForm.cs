@@ -104,7 +104,7 @@ namespace NCrypt
 		public AlgoOptions algorithmOptions;
 		private Commands command;
 		private string findWhat;
-		private System.Windows.Forms.RichTextBoxFinds rtf;
+		private System.Windows.Forms.RichTextBoxFinds findFlags;
 		private System.Windows.Forms.Button btnGenerate;
 		private System.Windows.Forms.MenuItem menuHelpUpdates;
 
@@ -139,7 +139,7 @@ namespace NCrypt
 
 			findWhat = "";
 			// Zero is no RichTextBoxFinds flags: a plain, case-insensitive search.
-			rtf = 0;
+			findFlags = 0;
 
 			txtShift.Maximum = Alfa.BetoLen;
 		}
@@ -1021,16 +1021,16 @@ namespace NCrypt
 			if(f.What.Length > 0) {
 				// The flags are rebuilt from zero on every search, so options from the last search
 				// never carry over.
-				rtf = 0;
+				findFlags = 0;
 				if(f.WholeWord) {
 					if(f.MatchCase) {
-						rtf = RichTextBoxFinds.WholeWord | RichTextBoxFinds.MatchCase;
+						findFlags = RichTextBoxFinds.WholeWord | RichTextBoxFinds.MatchCase;
 					} else {
-						rtf = RichTextBoxFinds.WholeWord;
+						findFlags = RichTextBoxFinds.WholeWord;
 					}
 				}
 				else if(f.MatchCase) {
-					rtf = RichTextBoxFinds.MatchCase;
+					findFlags = RichTextBoxFinds.MatchCase;
 				}
 				findWhat = f.What;
 				// The search starts at 0, unless the dialog's Find Again was pressed. A hit selects
@@ -1058,7 +1058,7 @@ namespace NCrypt
 		// Mono's RichTextBox.Find doesn't select the match it finds: select it here.
 		private int Find(int start)
 		{
-			int found = txtEditor.Find(findWhat, start, rtf);
+			int found = txtEditor.Find(findWhat, start, findFlags);
 			if(found >= 0) txtEditor.Select(found, findWhat.Length);
 			return found;
 		}
@@ -1367,7 +1367,7 @@ namespace NCrypt
 		private void txtEditor_DragDrop(object sender, System.Windows.Forms.DragEventArgs e)
 		{
 			int pos;
-			string destroStr;
+			string rightStr;
 
 			// The dropped text is spliced in at the caret, and any selection is kept. Example:
 			// "abcd" with the caret at 2 and "XY" dropped gives "abXYcd". Each Text assignment
@@ -1375,10 +1375,10 @@ namespace NCrypt
 			string insertStr = e.Data.GetData(DataFormats.Text).ToString();
 			if(insertStr.Length > 0) {
 				pos = txtEditor.SelectionStart;
-				destroStr = txtEditor.Text.Substring(pos);
+				rightStr = txtEditor.Text.Substring(pos);
 				txtEditor.Text = txtEditor.Text.Substring(0, pos);
 				txtEditor.Text += insertStr;
-				txtEditor.Text += destroStr;
+				txtEditor.Text += rightStr;
 			}
 		}
 
