@@ -7,13 +7,13 @@ namespace NCrypt
 {
 	public class FindText : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.TextBox textBox1;
-		private System.Windows.Forms.Button button1;
+		private System.Windows.Forms.TextBox txtFindWhat;
+		private System.Windows.Forms.Button btnFind;
 		private string findWhat;
 		private System.Windows.Forms.CheckBox chkMatch;
 		private System.Windows.Forms.CheckBox ChkWord;
 		private bool matchCase;
-		private System.Windows.Forms.Button button2;
+		private System.Windows.Forms.Button btnFindAgain;
 		private bool wholeWord;
 		private bool findAgain;
 		/// <summary>
@@ -75,30 +75,30 @@ namespace NCrypt
 		/// </summary>
 		private void InitializeComponent()
 		{
-			this.textBox1 = new System.Windows.Forms.TextBox();
-			this.button1 = new System.Windows.Forms.Button();
+			this.txtFindWhat = new System.Windows.Forms.TextBox();
+			this.btnFind = new System.Windows.Forms.Button();
 			this.chkMatch = new System.Windows.Forms.CheckBox();
 			this.ChkWord = new System.Windows.Forms.CheckBox();
-			this.button2 = new System.Windows.Forms.Button();
+			this.btnFindAgain = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
-			// textBox1
+			// txtFindWhat
 			// 
-			this.textBox1.Location = new System.Drawing.Point(24, 24);
-			this.textBox1.Name = "textBox1";
-			this.textBox1.Size = new System.Drawing.Size(336, 21);
-			this.textBox1.TabIndex = 0;
-			this.textBox1.Text = "";
+			this.txtFindWhat.Location = new System.Drawing.Point(24, 24);
+			this.txtFindWhat.Name = "txtFindWhat";
+			this.txtFindWhat.Size = new System.Drawing.Size(336, 21);
+			this.txtFindWhat.TabIndex = 0;
+			this.txtFindWhat.Text = "";
 			// 
-			// button1
+			// btnFind
 			// 
-			this.button1.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.button1.Location = new System.Drawing.Point(280, 56);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size(80, 24);
-			this.button1.TabIndex = 1;
-			this.button1.Text = "Find";
-			this.button1.Click += new System.EventHandler(this.button1_Click);
+			this.btnFind.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.btnFind.Location = new System.Drawing.Point(280, 56);
+			this.btnFind.Name = "btnFind";
+			this.btnFind.Size = new System.Drawing.Size(80, 24);
+			this.btnFind.TabIndex = 1;
+			this.btnFind.Text = "Find";
+			this.btnFind.Click += new System.EventHandler(this.btnFind_Click);
 			// 
 			// chkMatch
 			// 
@@ -114,25 +114,25 @@ namespace NCrypt
 			this.ChkWord.TabIndex = 3;
 			this.ChkWord.Text = "Whole Word";
 			// 
-			// button2
+			// btnFindAgain
 			// 
-			this.button2.FlatStyle = System.Windows.Forms.FlatStyle.System;
-			this.button2.Location = new System.Drawing.Point(280, 88);
-			this.button2.Name = "button2";
-			this.button2.Size = new System.Drawing.Size(80, 24);
-			this.button2.TabIndex = 4;
-			this.button2.Text = "Find Again";
-			this.button2.Click += new System.EventHandler(this.button2_Click);
+			this.btnFindAgain.FlatStyle = System.Windows.Forms.FlatStyle.System;
+			this.btnFindAgain.Location = new System.Drawing.Point(280, 88);
+			this.btnFindAgain.Name = "btnFindAgain";
+			this.btnFindAgain.Size = new System.Drawing.Size(80, 24);
+			this.btnFindAgain.TabIndex = 4;
+			this.btnFindAgain.Text = "Find Again";
+			this.btnFindAgain.Click += new System.EventHandler(this.btnFindAgain_Click);
 			// 
 			// FindText
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 14);
 			this.ClientSize = new System.Drawing.Size(384, 136);
-			this.Controls.Add(this.button2);
+			this.Controls.Add(this.btnFindAgain);
 			this.Controls.Add(this.ChkWord);
 			this.Controls.Add(this.chkMatch);
-			this.Controls.Add(this.button1);
-			this.Controls.Add(this.textBox1);
+			this.Controls.Add(this.btnFind);
+			this.Controls.Add(this.txtFindWhat);
 			this.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedToolWindow;
 			this.Name = "FindText";
@@ -144,21 +144,21 @@ namespace NCrypt
 		}
 		#endregion
 
-		private void button1_Click(object sender, System.EventArgs e)
+		private void btnFind_Click(object sender, System.EventArgs e)
 		{
-			if( this.textBox1.Text.Length > 0 )
+			if( this.txtFindWhat.Text.Length > 0 )
 			{
-				this.findWhat = this.textBox1.Text;
+				this.findWhat = this.txtFindWhat.Text;
 				this.matchCase = this.chkMatch.Checked;
 				this.wholeWord = this.ChkWord.Checked;
 			}
 			this.Close();
 		}
 
-		private void button2_Click(object sender, System.EventArgs e)
+		private void btnFindAgain_Click(object sender, System.EventArgs e)
 		{
 			this.findAgain = true;
-			button1_Click( sender, e );
+			btnFind_Click( sender, e );
 		}
 	}
 }

@@ -64,7 +64,7 @@ public class EditorTests : Harness
 		MainForm form = Start();
 		form.txtEditor.Text = "Word sword word words word";
 		Dialog(() => Use(form, "menuTopEdit", "menuEditFind"), find => {
-			Get<TextBox>(find, "textBox1").Text = "word";
+			Get<TextBox>(find, "txtFindWhat").Text = "word";
 			Get<CheckBox>(find, "chkMatch").Checked = true;
 			Get<CheckBox>(find, "ChkWord").Checked = true;
 			Press(find, "Find");

@@ -21,7 +21,7 @@ public class SlipTests : Harness
 		MainForm form = Start();
 		form.txtEditor.Text = "one two one two";
 		Dialog(() => Use(form, "menuTopEdit", "menuEditFind"), find => {
-			Get<TextBox>(find, "textBox1").Text = "two";
+			Get<TextBox>(find, "txtFindWhat").Text = "two";
 			Press(find, "Find");
 		});
 		Assert.Equal(4, form.txtEditor.SelectionStart);
@@ -29,7 +29,7 @@ public class SlipTests : Harness
 		Assert.Equal(12, form.txtEditor.SelectionStart);
 		form.txtEditor.Select(1, 0);
 		Dialog(() => Use(form, "menuTopEdit", "menuEditFind"), find => {
-			Get<TextBox>(find, "textBox1").Text = "one";
+			Get<TextBox>(find, "txtFindWhat").Text = "one";
 			Press(find, "Find Again");
 		});
 		Assert.Equal(8, form.txtEditor.SelectionStart);
