@@ -417,7 +417,7 @@ namespace NCrypt
 			this.cboDividingHex.Name = "cboDividingHex";
 			this.cboDividingHex.Size = new System.Drawing.Size(72, 21);
 			this.cboDividingHex.TabIndex = 0;
-			this.cboDividingHex.SelectedIndexChanged += new System.EventHandler(this.comboBox1_SelectedIndexChanged);
+			this.cboDividingHex.SelectedIndexChanged += new System.EventHandler(this.cboDividingHex_SelectedIndexChanged);
 			// 
 			// btnApply
 			// 
@@ -653,7 +653,7 @@ namespace NCrypt
 			{
 				this.dividingHex = d[0];
 				// Case order must match the item order of cboDividingHex in InitializeComponent.
-				// Selecting an index also runs comboBox1_SelectedIndexChanged, which sets
+				// Selecting an index also runs cboDividingHex_SelectedIndexChanged, which sets
 				// dividingHex again from the item.
 				switch (this.dividingHex)
 				{
@@ -769,7 +769,7 @@ namespace NCrypt
 			this.algoOptions.RijndaelIV = this.cboRijndaelBlock.SelectedItem.ToString();
 		}
 
-		private void comboBox1_SelectedIndexChanged(object sender, System.EventArgs e)
+		private void cboDividingHex_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
 			// "[Space]" is display text only. Every other item is a single character, so s[0] is
 			// the separator.
