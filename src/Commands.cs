@@ -356,7 +356,7 @@ namespace NCrypt
 		{
 			parent.statusBarMethod.Text = method;
 
-			BitArray ba = new BitArray( 7, false );
+			BitArray ba = new BitArray( Config.NR_OF_CRYPTO_ALGO, false );
 
 			if( method.Equals( "Caesar" ) )
 			{
@@ -463,7 +463,7 @@ namespace NCrypt
 
 		public void SetEncryptionChecks( BitArray setter )
 		{
-			if( setter.Length == 7 )
+			if( setter.Length == Config.NR_OF_CRYPTO_ALGO )
 			{
 				parent.menuAlgoCaesar.Checked = setter[ 0 ];
 				if( setter[ 0 ] == true )
@@ -548,7 +548,7 @@ namespace NCrypt
 		
 		public void SetHashChecks( BitArray setter )
 		{
-			if( setter.Length == 5 )
+			if( setter.Length == Config.NR_OF_HASH_ALGO )
 			{
 				parent.menuHashSHA1.Checked = setter[ 0 ];
 				if( setter[ 0 ] == true )
