@@ -658,12 +658,12 @@ namespace NCrypt
 		private string CountChars()
 		{
 			string text = parent.txtEditor.Text;
-			string hexMode = this.CheckHex();
+			string mode = this.CheckHex();
 			int lungTot = text.Length;
 
-			if( hexMode.Equals("HEX") )
+			if( mode.Equals("HEX") )
 				lungTot = ( (lungTot - 1) / 3 ) + 1;
-			else if( hexMode.Equals("Base64") )
+			else if( mode.Equals("Base64") )
 				lungTot--;
 			
 			return string.Format( "{0}", lungTot );
