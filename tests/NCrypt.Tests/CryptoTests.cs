@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using NCrypt;
 using Xunit;
 
-// Jobs 12 and 14, Crypt and Decrypt in hex or text mode; 16, Compare Hash; 3 to 5, the files.
+// Crypt and Decrypt in hex or text mode, Compare Hash, and the files: Open, Save, Save As, New.
 public class CryptoTests : Harness
 {
 	const string Plain = "Hello, World!\nÀ second line, 123";
@@ -118,5 +118,30 @@ public class CryptoTests : Harness
 			d => Choose(form.openFileDialog, "/proc/self/mem"), m => Press(m, "OK"));
 		Assert.Contains("/proc/self/mem", error);
 		Assert.Equal("", form.txtEditor.Text);
+	}
+
+	[Fact]
+	public void NewForgetsTheFile()
+	{
+		string path = TempFile("kept");
+		MainForm form = Start();
+		Dialog(() => Use(form, "menuTopFile", "menuFileOpen"), d => Choose(form.openFileDialog, path));
+		Dialog(() => Use(form, "menuTopFile", "menuFileNew"), d => Press(d, "Yes"));
+		form.txtEditor.Text = "new text";
+		Assert.Equal("", Command(form).CurrentFile);
+		Assert.False(form.menuFileSave.Enabled);
+	}
+
+	[Fact]
+	public void SaveAsMakesTheNewNameTheCurrentFile()
+	{
+		string first = TempFile("first"), second = TempFile(null);
+		MainForm form = Start();
+		Dialog(() => Use(form, "menuTopFile", "menuFileOpen"), d => Choose(form.openFileDialog, first));
+		Dialog(() => Use(form, "menuTopFile", "menuFileSaveAs"), d => Choose(form.saveFileDialog, second));
+		form.txtEditor.Text = "edited";
+		Use(form, "menuTopFile", "menuFileSave");
+		Assert.Equal("first", File.ReadAllText(first));
+		Assert.Equal("edited", File.ReadAllText(second));
 	}
 }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using NCrypt;
 using Xunit;
 
-// Jobs 15, Hash; 17, Verify Hash; 24, Check for updates; 25, About; 22, Help.
+// Hash, Verify Hash, Check for updates, About and Help.
 public class DialogTests : Harness
 {
 	const string Sha256OfAbc = "BA7816BF8F01CFEA414140DE5DAE2223B00361A396177A9CB410FF61F20015AD";

@@ -3,8 +3,8 @@ using System.Windows.Forms;
 using NCrypt;
 using Xunit;
 
-// The editor's jobs: 2 New, 6 Exit, 8 the clipboard, 9 Find, 10 Select All, 11 Word Wrap,
-// 19 the random passphrase, 20 drag and drop, 21 the status bar.
+// The editor: New, Exit, the clipboard, Find, Select All, Word Wrap, the random passphrase,
+// drag and drop, the status bar.
 public class EditorTests : Harness
 {
 	[Fact]
@@ -151,5 +151,26 @@ public class EditorTests : Harness
 		others -= form.statusBarFile.Width;
 		Assert.Equal(form.statusBar.Width - others, form.statusBarFile.Width);
 		Assert.Equal(992, form.statusBar.Width);
+	}
+
+	[Fact]
+	public void TheFindDialogsFindAgainGoesOnFromTheSelection()
+	{
+		MainForm form = Start();
+		form.txtEditor.Text = "one two one two";
+		Dialog(() => Use(form, "menuTopEdit", "menuEditFind"), find => {
+			Get<TextBox>(find, "txtFindWhat").Text = "two";
+			Press(find, "Find");
+		});
+		Assert.Equal(4, form.txtEditor.SelectionStart);
+		Dialog(() => Use(form, "menuTopEdit", "menuEditFind"), find => Press(find, "Find Again"));
+		Assert.Equal(12, form.txtEditor.SelectionStart);
+		form.txtEditor.Select(1, 0);
+		Dialog(() => Use(form, "menuTopEdit", "menuEditFind"), find => {
+			Get<TextBox>(find, "txtFindWhat").Text = "one";
+			Press(find, "Find Again");
+		});
+		Assert.Equal(8, form.txtEditor.SelectionStart);
+		Assert.Equal(3, form.txtEditor.SelectionLength);
 	}
 }

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using NCrypt;
 using Xunit;
 
-// Jobs 18, Options; 13, the algorithm choice remembered; 7, Undo.
+// Options, the algorithm choice and its name, remembered across starts, and Undo.
 public class SettingsTests : Harness
 {
 	static readonly Font Chosen = new Font(FontFamily.GenericMonospace, 12f);
@@ -82,5 +82,13 @@ public class SettingsTests : Harness
 		Use(form, "menuTopEdit", "menuEditUndo");
 		Assert.Equal("plain text", form.txtEditor.Text);
 		Assert.False(form.menuEditUndo.Enabled);
+	}
+
+	[Fact]
+	public void PolyalphabeticIsNamedInTheStatusBar()
+	{
+		MainForm form = Start();
+		Click(form, "menuAlgoPolyalphabetic");
+		Assert.Equal("Polyalphabetic", form.statusBarMethod.Text);
 	}
 }

@@ -4,7 +4,7 @@ using Microsoft.Win32;
 using NCrypt;
 using Xunit;
 
-// Job 1, the start behind the trial check, and job 23, Help > Register.
+// The start behind the trial check, and Help > Register.
 public class StartTests : Harness
 {
 	static void FirstRun(string date)
