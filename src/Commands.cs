@@ -119,7 +119,7 @@ namespace NCrypt
 				else
 					status.Text = "NCrypt is decoding...";
 				
-				parent.txtEditor.Text = this.SetTransformation(crypt);
+				parent.txtEditor.Text = this.Transform(crypt);
 				
 				if( crypt )
 				{
@@ -669,7 +669,7 @@ namespace NCrypt
 			return string.Format( "{0}", lungTot );
 		}
 
-		private string SetTransformation( bool coding )
+		private string Transform( bool coding )
 		{
 			int shift = (int) parent.txtShift.Value;
 			string cKey = parent.txtChiave.Text;
