@@ -671,7 +671,9 @@ namespace NCrypt
 
 		private string Transform( bool coding )
 		{
-			int shift = (int) parent.txtShift.Value;
+			int shift;
+			if( ! int.TryParse( parent.txtShift.Text, out shift ) )
+				shift = (int) parent.txtShift.Value;
 			string cKey = parent.txtChiave.Text;
 			string plainText = parent.txtEditor.Text;
 			ICrypt tCryp = new Crypt();

@@ -68,16 +68,22 @@ public class CryptoTests : Harness
 	}
 
 	[Fact]
-	public void AnEmptiedShiftBoxCodesWithTheShiftItHeld()
+	public void CryptUsesEveryShiftTypedAndTheHeldOneWhenTheBoxIsEmptied()
 	{
 		MainForm form = Start();
 		Click(form, "menuAlgoCaesar");
 		Click(form, "menuActionHex");
 		form.txtShift.Value = 3;
-		Get<TextBox>(form.txtShift, "txtView").Text = ""; // as the user empties it
+		TextBox typed = Get<TextBox>(form.txtShift, "txtView"); // the box the user types in
 		form.txtEditor.Text = "abc";
+		typed.Text = "1";
+		Use(form, "menuTopAction", "menuActionCrypt");
+		typed.Text = "2";
 		Use(form, "menuTopAction", "menuActionCrypt");
 		Assert.Equal("def", form.txtEditor.Text);
+		typed.Text = "";
+		Use(form, "menuTopAction", "menuActionCrypt");
+		Assert.Equal("ghi", form.txtEditor.Text);
 	}
 
 	[Fact]
