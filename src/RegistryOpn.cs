@@ -23,7 +23,8 @@ namespace NCrypt
 				return null;
 			object value = key.GetValue( name );
 			key.Close();
-			if( value == null )
+			// Mono's registry file gives a saved blank, such as the space separator, back as ""
+			if( value == null || value.ToString().Length == 0 )
 				return null;
 			return value.ToString();
 		}

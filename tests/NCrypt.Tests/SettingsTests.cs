@@ -55,6 +55,16 @@ public class SettingsTests : Harness
 		});
 		Assert.Equal(Config.EDITOR_BG_COLOR.ToArgb(), RegistryOpn.DeserializeColor(Config.REG_BGCOLOR).ToArgb());
 		Assert.Equal(Config.DEFAULT_EDITOR_FONT, form.txtEditor.Font);
+		// the restored separator, a space, is read back at the next start and in Options
+		MainForm next = Start();
+		Dialog(() => Use(next, "menuTopAction", "menuActionOptions"), options => {
+			Assert.Equal(0, Get<ComboBox>(options, "cboDividingHex").SelectedIndex);
+			Press(options, "Cancel");
+		});
+		Click(next, "menuAlgoCaesar");
+		next.txtEditor.Text = "ab";
+		Use(next, "menuTopAction", "menuActionCrypt");
+		Assert.Equal("61 62", next.txtEditor.Text);
 	}
 
 	[Fact]
