@@ -1207,6 +1207,7 @@ namespace NCrypt
 		{
 			RegisterForm rf = new RegisterForm(Config.APPLICATION);
 			rf.ShowDialog(this);
+			rf.Dispose();
 		}
 
 		private void menuHelpHelp_Click(object sender, System.EventArgs e)

@@ -117,6 +117,7 @@ namespace NCrypt
 		{
 			RegisterForm rf = new RegisterForm( application );
 			rf.ShowDialog( this );
+			rf.Dispose();
 			userRegisteredNow = new Lock( application.RegistryKey ).IsUserRegistered;
 			if( userRegisteredNow )
 				this.Close();
